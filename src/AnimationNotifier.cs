@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class AnimationNotifier : MonoBehaviour
+{
+	public bool animationEnded;
+	/// <summary>
+	/// UntilDawn reports true once this has run.
+	/// </summary>
+	public void OnAnimationEnd()
+	{
+		animationEnded = true;
+	}
+
+
+public void StartAnimation(string animationName)
+	{
+		GetComponent<Animator>().SetTrigger(animationName);
+	}
+
+	public bool UntilDawn()
+	{
+		return animationEnded;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LinkToCyroNia : MonoBehaviour
+{
+    public void OpenTheCyroNia()
+    {
+        Application.OpenURL("http://cyronia.com/");
+    }
+}

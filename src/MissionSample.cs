@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class MissionSample 
+
+    : MonoBehaviour 
+{
+    public int id;
+    public bool inOneRound;
+    public ParamType[] paramType;
+    public ParamName[] paramName;
+    public string[] paramValue;
+    public int[] currentParamValue;
+    public RewardsType rewards;
+    public int rewardsValue;
+    public string description;
+    public Sprite icon;
+    private bool isCompleted;
+
+    public void Awake()
+    {
+        // The array length follows paramValue, so paramName needs at least that many entries.
+        currentParamValue = new int[paramValue.Length];
+        for (int i = 0; i < currentParamValue.Length; i++)
+        {
+            // This key has no underscore between the id and the name, unlike the keys
+            // MissionManager writes.
+            if (PlayerPrefs.HasKey("Mission_" + id + paramName[i].ToString()))
+            {
+                currentParamValue[i] = PlayerPrefs.GetInt("Mission_" + id + paramName[i].ToString());
+            }
+        }
+    }
+
+    public bool IsCompleted()
+    {
+        return this.isCompleted;
+    }
+
+    public void CompleteMission()
+    {
+        this.isCompleted = true;
+    }
+
+    public enum ParamType
+    {
+        Equal, //равно
+        Less,  //не больше
+        More,  //не меньше
+        Interval, //промежуток
+        True, //ДА-НЕТ
+        False
+    }
+
+    public enum ParamName
+    {
+        LevelCompleted,
+        CoinsCollected,
+        GoodiesCollected,
+        BuySkin,
+        BuyJetpack,
+        FlyNearObstacles,
+        ReachDistance
+    }
+
+    public enum RewardsType
+    {
+        Coins,
+        Star    
+    }
+}
