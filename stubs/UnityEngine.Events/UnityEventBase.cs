@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Events.UnityEventBase (Unity is not available here).
+namespace UnityEngine.Events
+{
+    public abstract class UnityEventBase
+    {
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for Unity IAP's ConfigurationBuilder (the store is not available here): the products to register.
+using System.Collections.Generic;
+
+namespace UnityEngine.Purchasing
+{
+    public class ConfigurationBuilder
+    {
+        internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
+
+        public static ConfigurationBuilder Instance(StandardPurchasingModule module) { return new ConfigurationBuilder(); }
+
+        public ConfigurationBuilder AddProduct(string id, ProductType type)
+        {
+            products.Add(new ProductDefinition { id = id, type = type });
+            return this;
+        }
+    }
+}

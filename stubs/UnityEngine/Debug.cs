@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.Debug (Unity is not available here): writes to the console.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.KeyCode (Unity is not available here).
+namespace UnityEngine
+{
+    public enum KeyCode { LeftArrow, RightArrow }
+}
