@@ -19,8 +19,8 @@ public class CoinPattern : MonoBehaviour
 
     private void ClearFromCoins()
     {
-        // Every child is expected to carry a PoolHelper.
-        for(int i = 0; i < transform.childCount; i++)
+        // Every child is expected to carry a PoolHelper. Utilize re-parents the child, so go from the end.
+        for(int i = transform.childCount - 1; i >= 0; i--)
         {
             transform.GetChild(i).GetComponent<PoolHelper>().Utilize();
         }

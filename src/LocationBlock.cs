@@ -22,7 +22,7 @@ public class LocationBlock : MonoBehaviour
 
     public void UtilizeShit ()
     {
-        for(int i=0;i<transform.childCount;i++)
+        for(int i=transform.childCount-1;i>=0;i--)
         {
             transform.GetChild(i).GetComponent<PoolHelper>().Utilize();
         }

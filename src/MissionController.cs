@@ -107,7 +107,8 @@ public class MissionController : MonoBehaviour
     int GetUnCompletedMissionNum(FirstIteration firsIter)
     { 
         CutCompletedMissions();
-        int number = Random.Range(0, unCompletedMission.Count);
+        // Ids of uncompleted samples, so the slot gets one of them; with none left, sample 0 as before.
+        int number = unCompletedMission.Count > 0 ? unCompletedMission[Random.Range(0, unCompletedMission.Count)].id : 0;
 
         while (unCompletedMission.Count > 5)
         {
@@ -119,7 +120,7 @@ public class MissionController : MonoBehaviour
                 }
                 break;
             }
-            number = Random.Range(0, unCompletedMission.Count);
+            number = unCompletedMission[Random.Range(0, unCompletedMission.Count)].id;
         }
         return number;
     }

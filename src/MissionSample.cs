@@ -22,11 +22,10 @@ public class MissionSample
         currentParamValue = new int[paramValue.Length];
         for (int i = 0; i < currentParamValue.Length; i++)
         {
-            // This key has no underscore between the id and the name, unlike the keys
-            // MissionManager writes.
-            if (PlayerPrefs.HasKey("Mission_" + id + paramName[i].ToString()))
+            // The key MissionManager writes, "Mission_<ID>_<variable>".
+            if (PlayerPrefs.HasKey("Mission_" + id + "_" + paramName[i].ToString()))
             {
-                currentParamValue[i] = PlayerPrefs.GetInt("Mission_" + id + paramName[i].ToString());
+                currentParamValue[i] = PlayerPrefs.GetInt("Mission_" + id + "_" + paramName[i].ToString());
             }
         }
     }

@@ -40,6 +40,7 @@ public class PlayerStats : MonoBehaviour
     int currentMagnetsCount;
     float magnetDuration;
     CircleCollider2D magnetCollider;
+    float magnetBaseRadius;
     void Awake()
     {
         _instance = this;
@@ -52,6 +53,7 @@ public class PlayerStats : MonoBehaviour
         magnetGameObjectsList = new List<GameObject>();
         magnetControllersList = new List<MagnetController>();
         magnetCollider = magnetColliderTransform.GetComponent<CircleCollider2D>();
+        magnetBaseRadius = magnetCollider.radius;
     }
 
     void Start()
@@ -261,9 +263,8 @@ public class PlayerStats : MonoBehaviour
 
         maxMagnetsCount = 3;
         magnetDuration = 15 + 8 * GameData.PowerUpData.instance.GetCurrentLevel("Magnet");
-        // The radius is added to on each load and never reset, so repeated loads keep enlarging
-        // the magnet.
-        magnetCollider.radius += 10 * GameData.PowerUpData.instance.GetCurrentLevel("Magnet");
+        // The collider's own radius plus 10 per magnet level, however often it loads.
+        magnetCollider.radius = magnetBaseRadius + 10 * GameData.PowerUpData.instance.GetCurrentLevel("Magnet");
 
         for (int i = 0; i < maxMagnetsCount; ++i)
         {

@@ -10,9 +10,6 @@ public class StartGameAnimation : MonoBehaviour {
 
 	private static StartGameAnimation _instance;
 
-	/// <summary>
-	/// _instance is never assigned here, so instance stays null unless set elsewhere.
-	/// </summary>
 	public static StartGameAnimation instance {
 		get{ return _instance; }
 	}
@@ -28,6 +25,11 @@ public class StartGameAnimation : MonoBehaviour {
     public UnityEvent seccEvent;
     public UnityEvent thirdEvent;
     public UnityEvent resetAnimation;
+
+    void Awake()
+    {
+        _instance = this;
+    }
 
     public void StartFirstEvent()
     {
