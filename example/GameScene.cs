@@ -64,9 +64,7 @@ public static class GameScene
         controller.floorYPosition = -3f;
         controller.cam = camera;
         controller.deathCollider = deathCollider;
-        controller.particle = Add<AudioSource>("Jet", player.transform).gameObject;
-        controller.particle.tag = "Sfx";
-        controller.particle.AddComponent<VolumeSetter>();
+        controller.particle = Make("Jet", player.transform).gameObject;
         stats.shieldAnimator = Add<Animator>("Shield", player.transform);
         stats.magnetAnimator = Add<Animator>("Magnet", player.transform);
         stats.magnetColliderTransform = stats.magnetAnimator.transform;
@@ -119,6 +117,9 @@ public static class GameScene
         music.audioClips = new[] { AudioClip.Create("Track1", 2646000, 1, 44100, false), AudioClip.Create("Track2", 2646000, 1, 44100, false) };
         audio.audioClips = new[] { AudioClip.Create("Click", 4410, 1, 44100, false), AudioClip.Create("Coin", 8820, 1, 44100, false) };
         audio.audioSourcesCount = 4;
+        var wind = Add<AudioSource>("Wind", scene);
+        wind.tag = "Sfx";
+        wind.gameObject.AddComponent<VolumeSetter>();
 
         var canvas = UI("Canvas", scene);
         score.scoreText = Label("Score", canvas);
