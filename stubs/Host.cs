@@ -16,6 +16,8 @@ public static class Host
     internal static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
     internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
     internal static readonly List<UnityEngine.Object> pendingDestroy = new List<UnityEngine.Object>();
+    /// <summary>Answers of the service stand-ins, handed over after the frame's Updates.</summary>
+    internal static readonly Queue<Action> replies = new Queue<Action>();
     internal static int frameCount;
     static float fixedTime;
     static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
@@ -46,6 +48,7 @@ public static class Host
         bodies.Clear();
         coroutines.Clear();
         pendingDestroy.Clear();
+        replies.Clear();
         pressed.Clear();
         prices.Clear();
         facebookAccounts.Clear();
@@ -67,7 +70,7 @@ public static class Host
         for (int i = 0; i < count; i++) Frame();
     }
 
-    /// <summary>Pending Starts, fixed steps (FixedUpdate, then physics), Update, coroutines, pending Destroys.</summary>
+    /// <summary>Pending Starts, fixed steps (FixedUpdate, then physics), Update, service answers, coroutines, pending Destroys.</summary>
     public static void Frame()
     {
         frameCount++;
@@ -90,6 +93,7 @@ public static class Host
             }
         }
         foreach (var b in Live(true)) Send(b, "Update");
+        while (replies.Count > 0) replies.Dequeue()();
         foreach (var c in coroutines.ToArray()) if (c.Ready) c.Step();
         coroutines.RemoveAll(c => c.stopped);
         foreach (var o in pendingDestroy.ToArray()) Kill(o);

@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK's FB (the SDK and Facebook are not available here): a small graph over the
 // accounts the host set. Login signs in as the host's chosen account or answers with an Error; API answers the
-// paths the game asks from that data; shares and app requests are printed and recorded.
+// paths the game asks from that data; shares and app requests are printed and recorded. Answers arrive later, as
+// the SDK's do: the host hands them over after the frame's Updates.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +24,7 @@ namespace Facebook.Unity
         public static void Init(InitDelegate onInitComplete)
         {
             IsInitialized = true;
-            onInitComplete();
+            Host.replies.Enqueue(() => onInitComplete());
         }
 
         public static void ActivateApp() { }
@@ -38,13 +39,14 @@ namespace Facebook.Unity
         {
             var account = Account(Host.facebookLogin);
             if (account != null) AccessToken.CurrentAccessToken = new AccessToken { UserId = account.id, Permissions = permissions.ToList() };
-            callback(new Result { Error = account == null ? "Login refused" : null });
+            Host.replies.Enqueue(() => callback(new Result { Error = account == null ? "Login refused" : null }));
         }
 
         public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback = null)
         {
             if (IsLoggedIn) ((List<string>)AccessToken.CurrentAccessToken.Permissions).AddRange(permissions);
-            if (callback != null) callback(new Result { Error = IsLoggedIn ? null : "Not logged in" });
+            var result = new Result { Error = IsLoggedIn ? null : "Not logged in" };
+            if (callback != null) Host.replies.Enqueue(() => callback(result));
         }
 
         public static void LogOut() { AccessToken.CurrentAccessToken = null; }
@@ -68,7 +70,7 @@ namespace Facebook.Unity
             }
             else if (edge == "") result.RawResult = JsonSerializer.Serialize(new { id = account.id, first_name = account.firstName });
             else result.Error = "Unsupported request " + query;
-            if (callback != null) callback(result);
+            if (callback != null) Host.replies.Enqueue(() => callback(result));
         }
 
         static string Data(IEnumerable<object> items) { return JsonSerializer.Serialize(new { data = items }); }
