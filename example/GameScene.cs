@@ -30,8 +30,10 @@ public static class GameScene
 
         var prefabs = Make("Prefabs", scene, false);
         var deathCollider = Make("DeathCollider", prefabs);
-        var shieldIcon = Icon<ShieldController>("ShieldIcon", prefabs);
-        var magnetIcon = Icon<MagnetController>("MagnetIcon", prefabs);
+        var shieldIcon = UI<ShieldController>("ShieldIcon", prefabs);
+        shieldIcon.slider = UI("Slider", shieldIcon.transform);
+        var magnetIcon = UI<MagnetController>("MagnetIcon", prefabs);
+        magnetIcon.slider = UI("Slider", magnetIcon.transform);
         var saw = Make("Saw", prefabs);
         var missile = Add<MissileController>("Missile", prefabs);
         missile.speed = 5f;
@@ -70,8 +72,8 @@ public static class GameScene
         stats.magnetColliderTransform = stats.magnetAnimator.transform;
         stats.magnetAnimator.gameObject.AddComponent<CircleCollider2D>().radius = 2f;
         stats.magnetAnimator.gameObject.SetActive(false);
-        stats.shieldPrefab = shieldIcon;
-        stats.magnetPrefab = magnetIcon;
+        stats.shieldPrefab = shieldIcon.transform;
+        stats.magnetPrefab = magnetIcon.transform;
 
         var pools = Add<PoolManager>("Pools", scene).transform;
         MakePool("Obstacle", pools, 20, saw, missile.transform);
@@ -327,15 +329,6 @@ public static class GameScene
         var popup = UI<PopupOff>(name, parent);
         popup.gameObject.SetActive(false);
         return popup;
-    }
-
-    static Transform Icon<T>(string name, Transform parent) where T : Component
-    {
-        var icon = UI(name, parent);
-        var slider = UI("Slider", icon);
-        var controller = icon.gameObject.AddComponent<T>();
-        typeof(T).GetField("slider").SetValue(controller, slider);
-        return icon;
     }
 
     static void MakePool(string name, Transform parent, int size, params Transform[] prefabs)
