@@ -38,11 +38,7 @@ public static class Host
 
     public static void Reset()
     {
-        foreach (var g in objects)
-        {
-            g.destroyed = true;
-            foreach (var c in g.components) c.destroyed = true;
-        }
+        foreach (var g in objects) Mark(g);
         objects.Clear();
         behaviours.Clear();
         bodies.Clear();
@@ -172,6 +168,13 @@ public static class Host
     {
         all.Add(g);
         foreach (var child in g.transform.children) Gather(child.gameObject, all);
+    }
+
+    /// <summary>Prints what a service stand-in sent out and records it.</summary>
+    internal static void Record(string what)
+    {
+        Console.WriteLine(what);
+        sent.Add(what);
     }
 
     static void Kill(UnityEngine.Object o)

@@ -77,18 +77,12 @@ namespace Facebook.Unity
 
         public static void ShareLink(Uri contentURL, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
-            Send("Share: " + contentURL + " " + contentTitle);
+            Host.Record("Share: " + contentURL + " " + contentTitle);
         }
 
         public static void AppRequest(string message, string title = "")
         {
-            Send("App request: " + title + " " + message);
-        }
-
-        static void Send(string what)
-        {
-            Console.WriteLine(what);
-            Host.sent.Add(what);
+            Host.Record("App request: " + title + " " + message);
         }
     }
 }

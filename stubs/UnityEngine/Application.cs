@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.Application (Unity is not available here): a non-Apple platform; OpenURL prints the URL
 // and the host records it.
-using System;
-
 namespace UnityEngine
 {
     public static class Application
@@ -10,8 +8,7 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            Console.WriteLine("Open URL: " + url);
-            Host.sent.Add(url);
+            Host.Record(url);
         }
     }
 }
