@@ -129,10 +129,6 @@ public static class GameScene
         coins.gamePanelT = Label("Coins", canvas);
         stats.shieldsPanel = UI("Shields", canvas);
         stats.magnetsPanel = UI("Magnets", canvas);
-        for (int i = 0; i < 3; i++)
-        {
-            Label("Mission" + i, canvas).gameObject.AddComponent<MissionDescription>().slotPosition = i;
-        }
 
         var popups = UI<PopupManager>("Popups", canvas);
         var pausePopup = Popup("PausePopup", popups.transform);
@@ -145,6 +141,10 @@ public static class GameScene
 
         var menu = UI("MainMenu", canvas);
         Button("Play", menu, levelManager.FireStartGame, () => audio.PlaySingleSound("Click"));
+        for (int i = 0; i < 3; i++)
+        {
+            Label("Mission" + i, menu).gameObject.AddComponent<MissionDescription>().slotPosition = i;
+        }
         levelManager.pauseButton = Button("Pause", canvas, levelManager.FirePauseGame);
         levelManager.unPauseTimer = Label("Timer", canvas);
 

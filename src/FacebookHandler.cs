@@ -49,6 +49,7 @@ public class FacebookHandler : MonoBehaviour
 
     private void Awake()
     {
+        _instance = this;
         // The SDK is initialised only once; if it already is, activation and UI refresh run
         // straight away instead of waiting for InitCallback.
         if (!FB.IsInitialized)

@@ -35,12 +35,13 @@ public class UIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Saves the score, banks the run's coins and saves the stats, then opens the end panel.
+    /// Saves the score, banks the run's coins, sets the HighScore stat to the saved best and saves the stats, then opens the end panel.
     /// </summary>
     public void EndGame()
     {
         ScoreController.instance.CheckScore();
         CoinsController.instance.AddCurrCoins();
+        StatsController.instance.SetStat(StatsController.StatName.HighScore, GameData.ScoreData.instance.GetHighScore());
         StatsController.instance.SavePlayerStats();
         endGamePanel.SetActive(true);
     }

@@ -113,8 +113,12 @@ public class MissionTests
         Assert.True(Play.Shown("EndPanel"));
         Assert.Equal(Play.Text("Score"), Play.Text("EndScore"));
 
+        // The menu that Restart shows again reads the new missions.
+        Play.Do("click Restart");
+        Assert.Equal(MissionController.instance.currentMissions[1].description, Play.Text("Mission1"));
+
         // With no current mission completed the end panel opens at once.
-        Play.Do("click Restart", "click Play");
+        Play.Do("click Play");
         PlayerStats.instance.KillPlayer();
         MissionController.instance.CheckCompleteMission();
         Play.Do("wait 1");

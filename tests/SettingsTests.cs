@@ -59,6 +59,7 @@ public class SettingsTests
         Play.Do("click Stats");
         Assert.Equal(10, Host.Find("StatsList").transform.childCount);
         Assert.Contains("Total Distance : " + (12 + score), Play.Texts("StatText"));
+        Assert.Contains("High Score : " + PlayerPrefs.GetInt("HighScores"), Play.Texts("StatText"));
     }
 
     [Fact]
