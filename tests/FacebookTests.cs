@@ -13,7 +13,7 @@ public class FacebookTests
         Play.Do("click FbLogin");
         Assert.False(Play.Shown("FbLoggedOut"));
         Assert.Equal("Hello Ann", Play.Text("FbName"));
-        Assert.Equal(100, Host.FindAll<FacebookHandler>()[0].playerPicture.sprite.texture.width);
+        Assert.Equal(100, FacebookHandler.instance.playerPicture.sprite.texture.width);
         Assert.Equal(500, Host.facebookAccounts[0].score);
         Assert.Equal(new[] { "Ann", "Bob Ray", "Cid Moe" }, Play.Texts("FriendName"));
         Assert.Equal(new[] { "500", "300", "0" }, Play.Texts("FriendScore"));
