@@ -172,6 +172,7 @@ public class Generator : MonoBehaviour
         {
             Destroy(g);
         }
+        obstaclesPool.Clear();
     }
 
     void CreateFloor(int width, int start, LocationType type)

@@ -12,7 +12,7 @@ public class MissileController : MonoBehaviour
     bool utilize;
     bool move;
 
-    private void Start()
+    private void OnEnable()
     {
         pool = PoolManager.GetPoolByName("Obstacle");
         player = PlayerController.instance.GetComponent<Transform>();

@@ -22,7 +22,7 @@ public class MissionManager : MonoBehaviour
 
         public Mission(int ID, string name)
         {
-            this.name = ID.ToString();
+            this.name = name;
             this.ID = ID;
         }
 

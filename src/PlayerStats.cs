@@ -76,6 +76,9 @@ public class PlayerStats : MonoBehaviour
     {
         dead = false;
         start = false;
+        // A new run starts without the last run's shields and magnets.
+        while (Immortal()) RemoveShield();
+        while (Magnetic()) RemoveMagnet();
         LoadShields();
         LoadMagnets();
     }

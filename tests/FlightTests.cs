@@ -78,6 +78,13 @@ public class FlightTests
         Play.Do("wait 1");
         Assert.Equal(pool.transform, missile.parent);
         Assert.False(missile.gameObject.activeSelf);
+
+        // Taken out again, it waits for the player once more.
+        while (pool.GetFromPool() != missile) { }
+        missile.position = new Vector3(Play.Player.position.x + 25f, 0f, 0f);
+        Play.Do("wait 1");
+        Assert.True(missile.gameObject.activeSelf);
+        Assert.Equal(Play.Player.position.x + 25f, missile.position.x, 0.5f);
     }
 
     [Fact]

@@ -56,5 +56,12 @@ public class PlayerStatsTests
         Assert.False(stats.Magnetic());
         Assert.False(stats.magnetColliderTransform.gameObject.activeSelf);
         Assert.Contains("MagnetOff", stats.magnetAnimator.triggers);
+
+        // A restart ends the last run's shields and magnets.
+        stats.AddShield();
+        stats.AddMagnet();
+        UIController.instance.EndGame();
+        Play.Do("click Restart");
+        Assert.False(stats.Immortal() || stats.Magnetic() || stats.magnetColliderTransform.gameObject.activeSelf);
     }
 }
