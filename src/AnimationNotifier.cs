@@ -4,7 +4,7 @@ public class AnimationNotifier : MonoBehaviour
 {
 	public bool animationEnded;
 	/// <summary>
-	/// UntilDawn reports true once this has run.
+	/// IsAnimationEnded reports true once this has run.
 	/// </summary>
 	public void OnAnimationEnd()
 	{
@@ -17,7 +17,7 @@ public void StartAnimation(string animationName)
 		GetComponent<Animator>().SetTrigger(animationName);
 	}
 
-	public bool UntilDawn()
+	public bool IsAnimationEnded()
 	{
 		return animationEnded;
 	}

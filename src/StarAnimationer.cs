@@ -18,7 +18,7 @@ public class StarAnimationer : MonoBehaviour
     /// Returns true only after the animation event has set animationEnded. Nothing here clears it
     /// again.
     /// </summary>
-    public bool UntilDawn()
+    public bool IsAnimationEnded()
     {
         return animationEnded;
     }

@@ -64,10 +64,10 @@ public class HelperTests
         intro.StartResetAnimation();
         Assert.DoesNotContain("StarAnimation", intro.bRAnimFirs.triggers);
 
-        Assert.False(star.UntilDawn() || notifier.UntilDawn());
+        Assert.False(star.IsAnimationEnded() || notifier.IsAnimationEnded());
         star.OnAnimationEnd();
         notifier.OnAnimationEnd();
-        Assert.True(star.UntilDawn() && notifier.UntilDawn());
+        Assert.True(star.IsAnimationEnded() && notifier.IsAnimationEnded());
     }
 
     [Fact]
