@@ -269,7 +269,7 @@ public class FacebookHandler : MonoBehaviour
 
         foreach (FacebookPlayer player in playersList)
         {
-            GameObject newFriend = Instantiate(Friend) as GameObject;
+            GameObject newFriend = Instantiate(Friend);
             newFriend.transform.SetParent(panel);
             newFriend.GetComponent<RectTransform>().transform.localScale = new Vector3(1, 1, 1);
             Text[] texts = newFriend.GetComponentsInChildren<Text>();

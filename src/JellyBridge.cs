@@ -13,7 +13,7 @@ public class JellyBridge : MonoBehaviour
 		// pinning.
 		if (isFirstUpdate)
 		{
-			JellySprite sprite = GetComponent(typeof(JellySprite)) as JellySprite;
+			JellySprite sprite = GetComponent<JellySprite>();
 
 			if (sprite.m_Style == JellySprite.PhysicsStyle.Grid)
 			{

@@ -73,7 +73,7 @@ public class PlayerLevelController : MonoBehaviour
         if (slider != null)
         {
             // The fraction filled, for example 25 of 100 gives 0.25.
-            slider.value = (float)currPoint / (float)nextLevelPoint;
+            slider.value = (float)currPoint / nextLevelPoint;
         }
         currPointT.text = currPoint.ToString() + " / " + nextLevelPoint.ToString();
         pointToGoT.text = (nextLevelPoint - currPoint).ToString() + " TO LEVEL " + (playerLevel + 1).ToString();
