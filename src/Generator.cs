@@ -161,7 +161,7 @@ public class Generator : MonoBehaviour
         Transform temp = Instantiate(obj);
 
         temp.transform.SetParent(obstacleParent);
-        temp.transform.transform.localPosition = new Vector2(xPos, temp.transform.transform.position.y);
+        temp.transform.localPosition = new Vector2(xPos, temp.transform.position.y);
 
         obstaclesPool.Add(temp.gameObject);
     }
@@ -190,8 +190,6 @@ public class Generator : MonoBehaviour
 
     Vector2 GetFloorPos(int startCell)
     {
-        Vector2 pos = new Vector2(startCell, 0);
-
-        return pos;
+        return new Vector2(startCell, 0);
     }
 }

@@ -280,8 +280,7 @@ public class MissionManager : MonoBehaviour
         {
             SaveIntInPlayerPrefs(mission, criteria, 0);
         }
-        int num = PlayerPrefs.GetInt("Mission_" + mission.ID + "_" + criteria.variableName);
-        return num;
+        return PlayerPrefs.GetInt("Mission_" + mission.ID + "_" + criteria.variableName);
     }
 
     /// <summary>
@@ -323,7 +322,6 @@ public class MissionManager : MonoBehaviour
         for (int id = 0; id < mission.criteria.Length; id++)
         {
             Criterion criteria = mission.criteria[id];
-            int ID = mission.ID;
             string variableName = criteria.variableName;
             if (!(mission.inOneRound))
             {
@@ -414,12 +412,12 @@ public class MissionManager : MonoBehaviour
             switch(type)
             {
                 case MissionManager.CriterionType.Equal:
-                    return val == number ? true : false;
+                    return val == number;
                 case MissionManager.CriterionType.Less:
                     // Less and More are inclusive; Less with number 5 passes for 5.
-                    return val <= number ? true : false;
+                    return val <= number;
                 case MissionManager.CriterionType.More:
-                    return val >= number ? true : false;
+                    return val >= number;
             }
             // Any other type counts as met.
             return true;
