@@ -271,7 +271,7 @@ public class FacebookHandler : MonoBehaviour
         {
             GameObject newFriend = Instantiate(Friend);
             newFriend.transform.SetParent(panel);
-            newFriend.GetComponent<RectTransform>().transform.localScale = new Vector3(1, 1, 1);
+            newFriend.GetComponent<RectTransform>().transform.localScale = Vector3.one;
             Text[] texts = newFriend.GetComponentsInChildren<Text>();
             // Relies on the prefab's Text order: first is the name, second the score.
             Text Name = texts[0];

@@ -188,7 +188,7 @@ public class PlayerStats : MonoBehaviour
         {
            var shieldTransform = Instantiate(shieldPrefab);
             shieldTransform.SetParent(shieldsPanel);
-            shieldTransform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            shieldTransform.localScale = Vector3.one;
             shieldTransform.SetAsLastSibling();
             shieldTransform.gameObject.SetActive(false);
 
@@ -273,7 +273,7 @@ public class PlayerStats : MonoBehaviour
         {
             var magnetTransform = Instantiate(magnetPrefab);
             magnetTransform.SetParent(magnetsPanel);
-            magnetTransform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            magnetTransform.localScale = Vector3.one;
             magnetTransform.SetAsLastSibling();
             magnetTransform.gameObject.SetActive(false);
 

@@ -111,7 +111,7 @@ public class StatsController : MonoBehaviour {
             go.transform.SetParent(StatsListTransform);
             // Forces scale to 1, because SetParent keeps world scale by default and can leave the
             // row resized under a scaled canvas.
-            go.GetComponent<RectTransform>().transform.localScale = new Vector3(1, 1, 1);
+            go.GetComponent<RectTransform>().transform.localScale = Vector3.one;
             Text text = go.GetComponentInChildren<Text>();
             text.text = stat;
         }
