@@ -74,8 +74,9 @@ public class FlightTests
         Play.Do("click Play");
         Play.FlyTo(16f);
         Assert.True(missile.position.x < 25f);
-        Play.FlyTo(missile.position.x + 10.5f);
-        Play.Do("wait 1");
+        // Checked the frame it goes back, before a new level block may take it out again.
+        for (int i = 0; i < 1000 && missile.gameObject.activeSelf; i++) Play.Do("press Fire1 1");
+        Assert.True(Play.Player.position.x > missile.position.x + 10f);
         Assert.Equal(pool.transform, missile.parent);
         Assert.False(missile.gameObject.activeSelf);
 
